@@ -30,9 +30,9 @@ public class zoom : MonoBehaviour {
         }
         Vector2 f0now = Input.GetTouch(0).position;
         Vector2 f1now = Input.GetTouch(1).position;
-        // Positive when the fingers move closer. Starting 300 px apart and now 200 gives +1, a
-        // forward move of sensitivity * deltaTime * 200.
-        float sign = Mathf.Sign(Vector2.Distance(f1start, f0start) - Vector2.Distance(f0now, f1now));
+        // Positive when the fingers move closer, zero while they hold still. Starting 300 px apart
+        // and now 200 gives +1, a forward move of sensitivity * deltaTime * 200.
+        float sign = System.Math.Sign(Vector2.Distance(f1start, f0start) - Vector2.Distance(f0now, f1now));
         transform.position = Vector3.MoveTowards(transform.position, transform.position + transform.forward, sign * sensitivity * Time.deltaTime * Vector3.Distance(f0now, f1now));
     }
 }

@@ -186,6 +186,8 @@ public class SceneTests {
 		var camera = Get("Camera").transform;
 		Host.Step("touch 0 0 300 0");
 		float z = camera.position.z;
+		Host.Step("touch 0 0 300 0");
+		Assert.Equal(z, camera.position.z);
 		Host.Step("touch 0 0 200 0");
 		Assert.True(camera.position.z > z);
 		z = camera.position.z;
