@@ -6,9 +6,6 @@ using GooglePlayGames.BasicApi;
 public class GPService : MonoBehaviour
 {
 	private bool login;
-	static System.Action<IScore[]> pp = null;
-	static System.Action<bool> pq = null;
-	static System.Action<bool> pr = null;
 
 	private const string leadBoardID = "LEADERBOARD_ID_PLACEHOLDER";
 
