@@ -87,7 +87,7 @@ public static class Host {
 			image?.sprite?.name,
 			image != null && image.fillAmount != 1 ? "fill " + image.fillAmount : null,
 			audio == null ? null : (audio.clip?.name ?? "no clip") + (audio.isPlaying ? " playing" : " paused"),
-			Vector3.Distance(t.position, default) > 0 ? "at " + t.position : null,
+			t.position.magnitude > 0 ? "at " + t.position : null,
 			t.rotation.IsIdentity ? null : $"turned {2 * Math.Acos(t.rotation.W) * 180 / Math.PI:0.#}°",
 			t.localScale.x != 1 ? "scale " + t.localScale.x : null,
 		}.Where(s => s != null).ToList();

@@ -110,7 +110,7 @@ namespace UnityEngine {
 	public static class Random {
 		static readonly System.Random generator = new System.Random();
 		// Never returns max.
-		public static int Range(int min, int max) => max > min ? generator.Next(min, max) : min;
+		public static int Range(int min, int max) => generator.Next(min, max);
 	}
 
 	public static class Time {
